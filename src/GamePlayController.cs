@@ -253,14 +253,14 @@ public class GamePlayController : MonoBehaviour {
                 GamePanel.SetActive(true);
             }
             // if replay button clicked
-            else if (tempGO.name == replayButton.name)
+            else if (tempGO.name == replayButton.name || tempGO.name == retryLevelButton.name)
             {
                 // Reloading the scene runs Start again, which resets health, weapons and
                 // timeScale.
                 Application.LoadLevel(Application.loadedLevel);
             }
                 // if mainmenu button clicked
-            else if(tempGO.name==mainMenuButton.name)
+            else if(tempGO.name==mainMenuButton.name || tempGO.name == mainMenuFromLosePanel.name || tempGO.name == mainMenuFromLevelUp.name)
             {
 
                 // Scene 0 is the main menu.
