@@ -7,11 +7,29 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     static Dictionary<(GameObject, string), string> shown = new Dictionary<(GameObject, string), string>();
 
     static void Main()
+    {
+        Start();
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.GetBaseException().Message);
+            }
+        }
+    }
+
+    /// <summary>Loads scene 0, the main menu, and runs its first frame.</summary>
+    public static void Start()
     {
         Scenes.Install();
         Engine.SceneBuilt = () =>
@@ -21,22 +39,12 @@ static class Program
         };
         Application.LoadLevel(0);
         Frame();
-        string line;
-        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
-        {
-            try
-            {
-                Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("error: " + e.GetBaseException().Message);
-            }
-        }
     }
 
-    static void Run(string[] words)
+    /// <summary>Runs one typed command, then a frame.</summary>
+    public static void Run(string command)
     {
+        string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
         GameObject target = words.Length > 1 ? Engine.Find(words[1]) : null;
