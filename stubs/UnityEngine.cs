@@ -150,7 +150,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; private set; }
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         /// <summary>A new object is active and placed in the scene that is loaded.</summary>
