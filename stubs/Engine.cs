@@ -128,7 +128,7 @@ namespace UnityEngine
 
         static bool Running(MonoBehaviour script)
         {
-            return !script.destroyed && script.gameObject.activeSelf && objects.Contains(script.gameObject);
+            return !script.destroyed && script.gameObject.activeSelf;
         }
 
         static void Call(MonoBehaviour script, string methodName)
