@@ -235,9 +235,9 @@ public class GamePlayController : MonoBehaviour {
                 print("pause button");
                 GamePanel.SetActive(false);
                 pausePanel.SetActive(true);
-                // A scale of 0.5 works as the pause flag, because the Update methods here only act
-                // when timeScale is exactly 1.
-                Time.timeScale = 0.5f;
+                // A scale of 0 stops the game clock, and the Update methods here only act when
+                // timeScale is exactly 1.
+                Time.timeScale = 0;
             }
             // if resume button clicked
             else if (tempGO.name == resumeButton.name)

@@ -18,7 +18,7 @@ public class PlayGateSound : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         tempTimeStart = true;
-        // Real time is used so that the 0.5 pause scale does not stretch the delay.
+        // Real time is used so that the time scale of the pause does not hold up the delay.
         tempTime = Time.realtimeSinceStartup;
 	}
 	

@@ -53,9 +53,10 @@ public class GamePlayTests : GameTest
     public void PauseResumeReplayAndMainMenu()
     {
         StartGame();
-        Do("click Pause");
+        Do("send Game Player2Damaged 30", "click Pause", "wait 2");
         Assert.True(Shown("PausePanel") && !Shown("GamePanel"));
-        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.False(Shown("Hit2"));
         Assert.Equal(1, Printed("ad: show Heyzap interstitial"));
 
         Do("click Resume");
