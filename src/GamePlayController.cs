@@ -432,7 +432,6 @@ public class GamePlayController : MonoBehaviour {
 
     void AddHealth(float health)
     {
-        health=100;
         player1Health += health;
         if (player1Health > 100)
             player1Health = 100;

@@ -117,7 +117,7 @@ public class GamePlayTests : GameTest
     {
         StartGame();
         Do("send Game Player1Damaged 90", "send Game Player4Damaged 5", "send HealthPickup AddHealth");
-        Assert.Equal(1f, Slider("Health1"));
+        Assert.Equal(0.3f, Slider("Health1"), 3);
         Assert.Equal(1f, Slider("Health4"));
         Assert.Null(Find("HealthPickup"));
     }
