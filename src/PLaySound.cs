@@ -42,6 +42,10 @@ public class PlaySound : MonoBehaviour {
             }
         }
 
+        // The music pair shows the saved "BGSound" setting.
+        BGMusicOn.SetActive(PlayerPrefs.GetInt("BGSound") == 1);
+        BGMusicOff.SetActive(PlayerPrefs.GetInt("BGSound") != 1);
+
         // Background music is not started in scene 1.
         if (Application.loadedLevel != 1)
         {
