@@ -42,7 +42,7 @@ public class GamePlayController : MonoBehaviour {
     /// <summary>
     /// Set in Start only and never read here.
     /// </summary>
-    bool pause_manue= false;
+    bool pauseMenu= false;
 
     float player1Health;
     float player2Health;
@@ -70,7 +70,7 @@ public class GamePlayController : MonoBehaviour {
     /// Static, so screenshot numbering carries across scene reloads and no file is overwritten
     /// within a session.
     /// </summary>
-    static int imagecouter=0;
+    static int imageCounter=0;
     #endregion
 	
 	#region Built in methods
@@ -92,7 +92,7 @@ public class GamePlayController : MonoBehaviour {
             player3Health = 100;
             player4Health = 100;
             TargetHealth = 100;
-            pause_manue = false;
+            pauseMenu = false;
             UIEventListener.Get(zoomButton).onClick += MyClick;
             UIEventListener.Get(shootButton).onPress += MyPress;
             UIEventListener.Get(changeWeaponButton).onClick += MyClick;
@@ -285,8 +285,8 @@ public class GamePlayController : MonoBehaviour {
             else if (tempGO.name == ImageCaptureButton.name)
             {
                 // The factor 4 renders the screenshot at four times the screen resolution.
-                Application.CaptureScreenshot("Image"+imagecouter,4);
-                imagecouter++;              
+                Application.CaptureScreenshot("Image"+imageCounter,4);
+                imageCounter++;              
 
             }
             
